@@ -1,0 +1,61 @@
+namespace DalvaNor
+{
+using velmedor_tdr;
+
+/// <summary>
+/// One byte, bType, and nothing else. The version checks only reject a cutVer below BASEVERSION
+/// once 0 has been mapped to current.
+/// </summary>
+internal class AutoTravelPreDealReq : tsf4g_csharp_interface
+{
+
+  public static readonly uint BASEVERSION=1;
+  public static readonly uint CURRVERSION=1;
+  public TdrError.ErrorType construct()
+  {
+    TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+    return iRet;
+  }
+
+  public TdrError.ErrorType pack( ref TdrWriteBuf destBuf,uint cutVer )
+  {
+    TdrError.ErrorType iRet=TdrError.ErrorType.TDR_NO_ERROR;
+    if ((0 == cutVer) || (CURRVERSION < cutVer)) 
+    	cutVer = CURRVERSION;
+
+    if( BASEVERSION>cutVer )
+    {
+      return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+    }
+    // The size is fixed at one byte, with no length prefix.
+    iRet = destBuf.writeUInt8( bType );
+    if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
+    	return iRet;
+
+
+
+    return iRet;
+  }
+
+  public TdrError.ErrorType unpack( ref TdrReadBuf srcBuf,uint cutVer )
+  {
+    TdrError.ErrorType iRet=TdrError.ErrorType.TDR_NO_ERROR;
+    if ((0 == cutVer) || (CURRVERSION < cutVer)) 
+    	cutVer = CURRVERSION;
+
+    if( BASEVERSION>cutVer )
+    {
+      return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+    }
+    // A failed read can leave bType partly updated by the reader, and the error is returned as is.
+    iRet = srcBuf.readUInt8( ref bType );
+    if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
+    	return iRet;
+
+
+    return iRet;
+  }
+
+  public byte bType;
+}//AutoTravelPreDealReq
+}//DalvaNor

@@ -1,0 +1,62 @@
+using System;
+using System.Net.Sockets;
+using velmedor_tdr;
+using uint8 = System.Byte;
+using int32 = System.Int32;
+using int64 = System.Int64;
+using uint32 = System.UInt32;
+using uint64 = System.UInt64;
+
+namespace DalvaNor
+{
+/// <summary>
+/// Response carrying one 32-bit process id; no length prefix, so its layout is always four bytes.
+/// </summary>
+class GetPidByProcessNameRes : tsf4g_csharp_interface
+{
+	public uint dwPid;
+
+	public GetPidByProcessNameRes()
+	{
+	}
+
+	public readonly static uint BASEVERSION = 1;
+	public readonly static uint CURRVERSION = 1;
+
+	public TdrError.ErrorType construct()
+	{
+		TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+		return iRet;
+	}
+
+	public TdrError.ErrorType pack(
+		ref TdrWriteBuf destBuf, uint cutVer)
+	{
+		TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+
+		// Zero or too large a cutVer falls back to CURRVERSION.
+		if( 0 == cutVer || CURRVERSION < cutVer ) cutVer = CURRVERSION;
+		if( BASEVERSION > cutVer ) return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+
+		iRet = destBuf.writeUInt32(dwPid);
+		if( TdrError.ErrorType.TDR_NO_ERROR != iRet ) return iRet;
+
+		return iRet;
+	}
+
+	public TdrError.ErrorType unpack(
+		ref TdrReadBuf srcBuf, uint cutVer)
+	{
+		TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+
+		if( 0 == cutVer || CURRVERSION < cutVer ) cutVer = CURRVERSION;
+		if( BASEVERSION > cutVer ) return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+
+		iRet = srcBuf.readUInt32(ref dwPid);
+		if( TdrError.ErrorType.TDR_NO_ERROR != iRet ) return iRet;
+
+		return iRet;
+	}
+}
+
+}
