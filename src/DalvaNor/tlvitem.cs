@@ -101,7 +101,7 @@ namespace DalvaNor
             }
 
             // The terminating zero is written explicitly and counted in the length, so "abc" goes
-            // out as 3 then 4 bytes: 04 00 00 00 'a' 'b' 'c' 00.
+            // out as 3 then 4 bytes, the length big-endian: 00 00 00 04 'a' 'b' 'c' 00.
             iRet = destBuf.writeUInt8(0x0);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
