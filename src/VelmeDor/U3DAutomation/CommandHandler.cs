@@ -897,6 +897,43 @@ namespace VelmeDor.U3DAutomation
             CommandDispatcher.INSTANCE.SendCommand(msg);
         }
 
+        /// <summary>
+        /// Unity's log callback. A log whose message contains a filter's messageFilter and whose
+        /// stack contains its stackFilter is kept for handleGetExceptions; an empty part matches
+        /// anything.
+        /// </summary>
+        public void OnLogMessage(string condition, string stackTrace, LogType type)
+        {
+            foreach (LogFilter filter in logFilters)
+            {
+                if (condition.Contains(filter.messageFilter) && stackTrace.Contains(filter.stackFilter))
+                {
+                    ExceptionRecord record;
+                    record.message = CutToField(condition);
+                    record.stack = CutToField(stackTrace);
+                    exceptions.Add(record);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// U3DException's fields hold 255 bytes of UTF-8 and the terminator; a longer text would
+        /// fail the reply's pack.
+        /// </summary>
+        private static string CutToField(string text)
+        {
+            if (text.Length > 255)
+            {
+                text = text.Substring(0, 255);
+            }
+            while (System.Text.Encoding.UTF8.GetByteCount(text) > 255)
+            {
+                text = text.Substring(0, text.Length - 1);
+            }
+            return text;
+        }
+
         protected void handleGetClickableObjs(int channelId, ATPkg pkg)
         {
             Logger.d("handleGetClickableObjs");
