@@ -230,9 +230,14 @@ namespace VelmeDor.U3DAutomation
                 iNum = 0;
                 try
                 {
-                    // int.Parse accepts only a whole-number field; for "2Btn" it throws, iNum
-                    // stays 0 and the field is used as a plain name.
-                    iNum = int.Parse(result[0]);
+                    // The field's leading digits are the index: "2Btn" gives 2. Without a
+                    // leading digit int.Parse throws, iNum stays 0 and the field is a plain name.
+                    int digits = 0;
+                    while (digits < result[0].Length && result[0][digits] >= '0' && result[0][digits] <= '9')
+                    {
+                        digits++;
+                    }
+                    iNum = int.Parse(result[0].Substring(0, digits));
                     if (iNum < 0)
                     {
                         return -1;
@@ -247,8 +252,8 @@ namespace VelmeDor.U3DAutomation
                     return -1;
                 }
 
-                // Reached only when the whole field is a positive integer; it becomes the index
-                // and the name is what follows its digits, so "3" gives index 3 and an empty name.
+                // Reached when the field starts with a positive number; it becomes the index and
+                // the name is what follows its digits, so "2Btn" gives index 2 and name "Btn".
                 if (iNum > 0)
                 {
                     pInfo.strName = result[0].Substring(GetNumLen(iNum));
@@ -317,10 +322,11 @@ namespace VelmeDor.U3DAutomation
                     return null;
                 }
 
-                // Every non-empty '@' part, the first included, also becomes a separate check
-                // condition with its own counters.
-                foreach (String str in result1)
+                // Every non-empty '@' part after the first becomes a separate check condition
+                // with its own counters; the first is the step itself.
+                for (int j = 1; j < result1.Length; j++)
                 {
+                    String str = result1[j];
                     if (String.IsNullOrEmpty(str))
                     {
                         continue;
