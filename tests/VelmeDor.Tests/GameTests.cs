@@ -278,8 +278,14 @@ namespace VelmeDor.Tests
                 req.stHead.dwID = Find(client, "Listener");
                 int mark = game.Mark;
                 Assert.Equal(NoError, client.Call(req).stHead.iResult);
-                Thread.Sleep(5000);
-                List<string> drawn = game.LinesSince(mark).FindAll(line => line.StartsWith("GUI.Box:"));
+                List<string> drawn = null;
+                for (int i = 0; i < 100 && (drawn == null || drawn.Count < 8); i++)
+                {
+                    Thread.Sleep(100);
+                    drawn = game.LinesSince(mark).FindAll(line => line.StartsWith("GUI.Box:"));
+                }
+                Thread.Sleep(1000);
+                Assert.Equal(drawn.Count, game.LinesSince(mark).FindAll(line => line.StartsWith("GUI.Box:")).Count);
                 Assert.Equal(8, drawn.Count);
                 Assert.Equal(4, drawn.FindAll(line => line == "GUI.Box: [840, 420, 200, 80]").Count);
             }
