@@ -4,7 +4,8 @@ namespace velmedor_tdr
 {
     /// <summary>
     /// Reads network byte order (big-endian) values from the first length bytes of a buffer. A
-    /// read past length returns TDR_ERR_SHORT_BUF_FOR_READ and leaves the position where it was.
+    /// read past length returns TDR_ERR_SHORT_BUF_FOR_READ and leaves the position and the
+    /// destination as they were.
     /// </summary>
     class TdrReadBuf
     {
@@ -31,23 +32,17 @@ namespace velmedor_tdr
 
         public TdrError.ErrorType readUInt8(ref byte dest)
         {
-            uint value = 0;
+            uint value = (uint)dest;
             TdrError.ErrorType ret = readBigEndian(ref value, 1, position, true);
-            if (ret == TdrError.ErrorType.TDR_NO_ERROR)
-            {
-                dest = (byte)value;
-            }
+            dest = (byte)value;
             return ret;
         }
 
         public TdrError.ErrorType readUInt16(ref ushort dest)
         {
-            uint value = 0;
+            uint value = (uint)dest;
             TdrError.ErrorType ret = readBigEndian(ref value, 2, position, true);
-            if (ret == TdrError.ErrorType.TDR_NO_ERROR)
-            {
-                dest = (ushort)value;
-            }
+            dest = (ushort)value;
             return ret;
         }
 
@@ -66,23 +61,17 @@ namespace velmedor_tdr
 
         public TdrError.ErrorType readInt32(ref int dest)
         {
-            uint value = 0;
+            uint value = (uint)dest;
             TdrError.ErrorType ret = readBigEndian(ref value, 4, position, true);
-            if (ret == TdrError.ErrorType.TDR_NO_ERROR)
-            {
-                dest = (int)value;
-            }
+            dest = (int)value;
             return ret;
         }
 
         public TdrError.ErrorType readFloat(ref float dest)
         {
-            uint value = 0;
+            uint value = BitConverter.ToUInt32(BitConverter.GetBytes(dest), 0);
             TdrError.ErrorType ret = readBigEndian(ref value, 4, position, true);
-            if (ret == TdrError.ErrorType.TDR_NO_ERROR)
-            {
-                dest = BitConverter.ToSingle(BitConverter.GetBytes(value), 0);
-            }
+            dest = BitConverter.ToSingle(BitConverter.GetBytes(value), 0);
             return ret;
         }
 
