@@ -1,5 +1,5 @@
-// Not part of the Unity engine's API: the stand-in's one hook for the host program that plays the
-// engine's frame loop.
+// Stand-in for the Unity engine, which can't run here. This class is not part of Unity's API: it
+// is the stand-in's one hook for the host program that plays the engine's frame loop.
 using System.Threading;
 
 namespace UnityEngine
