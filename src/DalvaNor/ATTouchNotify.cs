@@ -97,9 +97,8 @@ internal class ATTouchNotify : tsf4g_csharp_interface
     if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
     	return iRet;
 
-    // The length must fit in what is left of the buffer before any string byte is read. A length
-    // above int.MaxValue turns negative when cast and is not caught here.
-    if( (int)uiPkgLen > srcBuf.getLeftSize())
+    // The length must fit in what is left of the buffer before any string byte is read.
+    if( uiPkgLen > srcBuf.getLeftSize())
     {
       return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }

@@ -124,7 +124,7 @@ internal class AutoTravelActionReq : tsf4g_csharp_interface
     	return iRet;
 
     // The length is checked against the bytes left before the name is read.
-    if( (int)uiPkgLen > srcBuf.getLeftSize())
+    if( uiPkgLen > srcBuf.getLeftSize())
     {
       return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }

@@ -90,7 +90,7 @@ internal class CleanUserInfoReq : tsf4g_csharp_interface
     	return iRet;
 
     // A length larger than the remaining input is refused before any read.
-    if( (int)uiPkgLen > srcBuf.getLeftSize())
+    if( uiPkgLen > srcBuf.getLeftSize())
     {
       return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }

@@ -157,7 +157,7 @@ namespace DalvaNor
 
 			// The declared size is checked against the bytes remaining before anything is copied,
 			// so a truncated message fails cleanly instead of part-filling the string.
-			if ((int)stInfoSize > srcBuf.getLeftSize())
+			if (stInfoSize > srcBuf.getLeftSize())
 			{
 	
 				return velmedor_tdr.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
@@ -208,7 +208,7 @@ namespace DalvaNor
 				return iRet;
 			}
 
-			if ((int)stInfoSize > srcBuf.getLeftSize())
+			if (stInfoSize > srcBuf.getLeftSize())
 			{
 	
 				return velmedor_tdr.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
@@ -980,7 +980,7 @@ namespace DalvaNor
 				return iRet;
 			}
 
-			if ((int)stInfoSize > srcBuf.getLeftSize())
+			if (stInfoSize > srcBuf.getLeftSize())
 			{
 	
 				return velmedor_tdr.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
@@ -1152,7 +1152,7 @@ namespace DalvaNor
 				return iRet;
 			}
 
-			if ((int)stInfoSize > srcBuf.getLeftSize())
+			if (stInfoSize > srcBuf.getLeftSize())
 			{
 	
 				return velmedor_tdr.TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;

@@ -96,7 +96,7 @@ internal class DirEntry : tsf4g_csharp_interface
 
     // The length is checked against the remaining input before reading. bType is read after the
     // name.
-    if( (int)uiPkgLen > srcBuf.getLeftSize())
+    if( uiPkgLen > srcBuf.getLeftSize())
     {
       return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }

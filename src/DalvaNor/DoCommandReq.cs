@@ -90,7 +90,7 @@ internal class DoCommandReq : tsf4g_csharp_interface
     	return iRet;
 
     // The declared length must not exceed the bytes still unread.
-    if( (int)uiPkgLen > srcBuf.getLeftSize())
+    if( uiPkgLen > srcBuf.getLeftSize())
     {
       return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
     }

@@ -118,7 +118,7 @@ namespace DalvaNor
 			if ((TdrError.ErrorType)0 != Ret) { return Ret; }
 
 			// A length larger than the unread bytes is rejected before any copy into the field.
-			if ((int)tdr_ext_info_len > srcBuf.getLeftSize())
+			if (tdr_ext_info_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
@@ -158,7 +158,7 @@ namespace DalvaNor
 
 			if ((TdrError.ErrorType)0 != Ret) { return Ret; }
 
-			if ((int)tdr_ext_info_len_1 > srcBuf.getLeftSize())
+			if (tdr_ext_info_len_1 > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}

@@ -84,7 +84,7 @@ namespace DalvaNor
 			if ((TdrError.ErrorType)0 != Ret) { return Ret; }
 
 			// Refuse a prefix that claims more bytes than remain in the buffer.
-			if ((int)tdr_ext_info_len > srcBuf.getLeftSize())
+			if (tdr_ext_info_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}

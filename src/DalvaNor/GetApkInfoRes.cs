@@ -116,7 +116,7 @@ namespace DalvaNor
 			if ((TdrError.ErrorType)0 != Ret) { return Ret; }
 
 			// Each prefix is checked against the remaining bytes before anything is copied.
-			if ((int)tdr_ext_info_len > srcBuf.getLeftSize())
+			if (tdr_ext_info_len > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}
@@ -154,7 +154,7 @@ namespace DalvaNor
 
 			if ((TdrError.ErrorType)0 != Ret) { return Ret; }
 
-			if ((int)tdr_ext_info_len_1 > srcBuf.getLeftSize())
+			if (tdr_ext_info_len_1 > srcBuf.getLeftSize())
 			{
 				return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 			}

@@ -82,9 +82,8 @@ internal class LSReq : tsf4g_csharp_interface
         {
             return iRet;
         }
-        // The prefix is cast to int; values above int range turn negative and pass these size
-        // checks, and are only caught by the length-too-small test below.
-        if ((int)szPathLenPvalue0 > srcBuf.getLeftSize())
+        // A prefix above what is left, 2^31 or more included, is refused here.
+        if (szPathLenPvalue0 > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }

@@ -108,7 +108,7 @@ internal class LayerElement : tsf4g_csharp_interface
         }
         // The length is checked against the bytes left and against the field buffer before any
         // copy, so a bad prefix cannot overrun either.
-        if ((int)szNodenameLenPvalue0 > srcBuf.getLeftSize())
+        if (szNodenameLenPvalue0 > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }

@@ -108,7 +108,7 @@ internal class LayerStatus : tsf4g_csharp_interface
         {
             return iRet;
         }
-        if ((int)szLayernameLenPvalue0 > srcBuf.getLeftSize())
+        if (szLayernameLenPvalue0 > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }

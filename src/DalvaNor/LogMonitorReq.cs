@@ -118,7 +118,7 @@ internal class LogMonitorReq : tsf4g_csharp_interface
         }
         // Checked before the copy so a prefix larger than the remaining data is refused without a
         // partial read.
-        if ((int)szMessageFilterLenPvalue0 > srcBuf.getLeftSize())
+        if (szMessageFilterLenPvalue0 > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }
@@ -153,7 +153,7 @@ internal class LogMonitorReq : tsf4g_csharp_interface
         {
             return iRet;
         }
-        if ((int)szStackFilterLenPvalue0 > srcBuf.getLeftSize())
+        if (szStackFilterLenPvalue0 > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }

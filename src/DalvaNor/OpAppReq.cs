@@ -96,7 +96,7 @@ internal class OpAppReq : tsf4g_csharp_interface
         }
         // The prefix is checked against both the remaining input and the 128-byte field before
         // copying.
-        if ((int)szPkgLenPvalue0 > srcBuf.getLeftSize())
+        if (szPkgLenPvalue0 > srcBuf.getLeftSize())
         {
             return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
         }

@@ -151,7 +151,7 @@ namespace DalvaNor
 
             // The length prefix is checked against the bytes left, the buffer size and a minimum
             // of 1 before any string byte is copied.
-            if ((int)submetalib_blobLen_81541752 > srcBuf.getLeftSize())
+            if (submetalib_blobLen_81541752 > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }

@@ -176,7 +176,7 @@ namespace DalvaNor
 
             // The declared message length must fit both the remaining input and the 256-byte
             // buffer, and be at least 1 for the terminator.
-            if ((int)submetalib_blobLen_81541773 > srcBuf.getLeftSize())
+            if (submetalib_blobLen_81541773 > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
@@ -221,7 +221,7 @@ namespace DalvaNor
                 return iRet;
             }
 
-            if ((int)submetalib_blobLen_81541779 > srcBuf.getLeftSize())
+            if (submetalib_blobLen_81541779 > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }

@@ -127,7 +127,7 @@ namespace DalvaNor
 
             // Length prefix is bounded by the remaining input, the 128-byte buffer, and a minimum
             // of 1 before copying.
-            if ((int)submetalib_blobLen_81542344 > srcBuf.getLeftSize())
+            if (submetalib_blobLen_81542344 > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }

@@ -173,7 +173,7 @@ namespace DalvaNor
 
             // The name must fit in the remaining input and the 256-byte buffer, and the prefix
             // must count at least the terminator.
-            if ((int)submetalib_blobLen_81540683 > srcBuf.getLeftSize())
+            if (submetalib_blobLen_81540683 > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
@@ -216,7 +216,7 @@ namespace DalvaNor
                 return iRet;
             }
 
-            if ((int)submetalib_blobLen_81540689 > srcBuf.getLeftSize())
+            if (submetalib_blobLen_81540689 > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }

@@ -121,6 +121,16 @@ namespace VelmeDor.Tests
             Assert.Equal(TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL,
                 UnpackFind(new byte[] { 1, 0, 0, 0, 0 }));
 
+            // A prefix of 2^31 or more is past what is left, not a negative count to copy.
+            Assert.Equal(TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ,
+                UnpackFind(new byte[] { 1, 0x80, 0, 0, 0, (byte)'a', 0 }));
+            byte[] huge = { 0x80, 0, 0, 0, (byte)'a', 0 };
+            Assert.Equal(TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ, Unpack(new LSReq(), huge));
+            Assert.Equal(TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ, Unpack(new UninstallApkReq(), huge));
+            Assert.Equal(TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ, Unpack(new GetApkInfoRes(), huge));
+            Assert.Equal(TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ, Unpack(new GetApkInfoRes(),
+                new byte[] { 0, 0, 0, 2, (byte)'a', 0, 0xff, 0xff, 0xff, 0xff, (byte)'b', 0 }));
+
             AppList list = new AppList();
             list.bNum = 129;
             wbuf = new TdrWriteBuf(ref buf, buf.Length);
@@ -150,6 +160,12 @@ namespace VelmeDor.Tests
         {
             TdrReadBuf rbuf = new TdrReadBuf(ref data, data.Length);
             return new FindElementReq().unpack(ref rbuf, 0);
+        }
+
+        static TdrError.ErrorType Unpack(tsf4g_csharp_interface body, byte[] data)
+        {
+            TdrReadBuf rbuf = new TdrReadBuf(ref data, data.Length);
+            return body.unpack(ref rbuf, 0);
         }
 
         internal static byte[] Pack(ATPkg pkg)
