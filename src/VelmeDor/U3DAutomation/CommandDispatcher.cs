@@ -247,7 +247,7 @@ namespace VelmeDor.U3DAutomation
         public void CloseAll()
         {
             server.Close();
-            server = null;
+            server = new CommandServer();
             lock (slocker)
             {
                 foreach (object obj in sockets)
