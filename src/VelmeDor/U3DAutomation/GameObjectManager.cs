@@ -299,8 +299,9 @@ namespace VelmeDor.U3DAutomation
         }
         private FindNodeInfo ParsePath(string strPath)
         {
-            // Empty segments are skipped, so a leading '/' or '//' adds no step.
-            string[] result = strPath.Split('/');
+            // Empty segments are skipped, so a leading '/' or '//' adds no step, and trailing '/'s
+            // are cut so that they add no empty step either.
+            string[] result = strPath.TrimEnd('/').Split('/');
             FindNodeInfo pRoot = new FindNodeInfo();
             FindNodeInfo pParent = pRoot;
 
