@@ -445,7 +445,7 @@ namespace VelmeDor.Tests
                 Assert.Equal(NoError, Travel(client, 2, "", 5, 6).stHead.iResult);
                 Assert.Equal(NoError, Travel(client, 3, "Listener", 900, 400, 950, 410).stHead.iResult);
                 Assert.Equal(NoError, Travel(client, 4, "", 1, 2, 3, 4, 7, 8).stHead.iResult);
-                AssertPrinted(mark, "device: touch down at (340, 460)", "device: touch move at (340, 460)",
+                AssertPrinted(mark, "device: touch down at (340, 460)", "device: touch move at (340, 460)", "device: touch up at (340, 460)",
                     "device: touch down at (5, 6)", "device: touch up at (5, 6)",
                     "device: touch down at (940, 460)", "device: touch move at (900, 400)", "device: touch up at (950, 410)",
                     "device: touch down at (1, 2)", "device: touch move at (3, 4)", "device: touch up at (7, 8)");

@@ -1,3 +1,5 @@
+using System.Reflection;
+using DalvaNor;
 using UnityEngine;
 using VelmeDor.U3DAutomation;
 using Xunit;
@@ -64,6 +66,28 @@ namespace VelmeDor.Tests
             GameObject label = Path("Label:txt=Start");
             Assert.Equal("/UIRoot/Panel/Button/Label", RecorderHelper.GenerateNamePath(label));
             Assert.Same(label, GameObjectManager.INSTANCE.FindGameObject("/UIRoot/Panel/Button/Label"));
+        }
+
+        [Fact]
+        public void TravelStatusOfALayerWithMoreElementsThanNodeSlots()
+        {
+            GameObject crowd = new GameObject("Crowd");
+            for (int i = 0; i < 130; i++)
+            {
+                GameObject item = new GameObject("Item");
+                item.transform.SetParent(crowd.transform);
+                item.AddComponent<UIButton>();
+            }
+            try
+            {
+                // The reply has no channel to go to here; the handler must get that far.
+                typeof(CommandHandler).GetMethod("handleGetClickableObjs", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(CommandHandler.INSTANCE, new object[] { 0, new ATPkg() });
+            }
+            finally
+            {
+                crowd.SetActive(false);
+            }
         }
     }
 }

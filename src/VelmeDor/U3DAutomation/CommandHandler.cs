@@ -997,9 +997,13 @@ namespace VelmeDor.U3DAutomation
                     res.astLayerStatusArr[j].iNum = 0;
                 }
 
+                // Only the first 128 elements of a layer get a node slot; later ones are dropped,
+                // as the elements of a fifth root are.
+                if (res.astLayerStatusArr[j].iNum >= res.astLayerStatusArr[j].astNodes.Length)
+                    continue;//not enough room for the new node
+
                 // iNum is post-incremented: the path goes into the next free node slot, and then
-                // the layer's count moves past it. Nothing here stops iNum from reaching the
-                // length of astNodes.
+                // the layer's count moves past it.
                 res.astLayerStatusArr[j].astNodes[res.astLayerStatusArr[j].iNum++].szNodename = Command.GetBytes(obj_path);
                 Logger.d("Obj name: " + obj_path);
                 Logger.d("Obj type: " + trs[i].GetType());
@@ -1020,8 +1024,8 @@ namespace VelmeDor.U3DAutomation
             else
             {
                 int ret = 0;
-                // Registers the object so that touchElement can resolve it by id. It presses down
-                // and then moves on the same spot, and no touch up is sent.
+                // Registers the object so that touchElement can resolve it by id. It presses down,
+                // moves on the same spot and releases there.
                 UInt32 dwID = GameObjectManager.INSTANCE.AddGameObject(obj);
                 ret = touchElement(dwID, (UInt32)ATTouchType.AT_TOUCH_DOWN);
                 if (ret != (int)ATErrorCode.AT_ERR_NO_ERROR)
@@ -1029,6 +1033,11 @@ namespace VelmeDor.U3DAutomation
                     return ret;
                 }
                 ret = touchElement(dwID, (UInt32)ATTouchType.AT_TOUCH_MOVE);
+                if (ret != (int)ATErrorCode.AT_ERR_NO_ERROR)
+                {
+                    return ret;
+                }
+                ret = touchElement(dwID, (UInt32)ATTouchType.AT_TOUCH_UP);
                 return ret;
             }
         }
