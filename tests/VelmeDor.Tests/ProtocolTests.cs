@@ -158,8 +158,7 @@ namespace VelmeDor.Tests
 
         static TdrError.ErrorType UnpackFind(byte[] data)
         {
-            TdrReadBuf rbuf = new TdrReadBuf(ref data, data.Length);
-            return new FindElementReq().unpack(ref rbuf, 0);
+            return Unpack(new FindElementReq(), data);
         }
 
         static TdrError.ErrorType Unpack(tsf4g_csharp_interface body, byte[] data)
