@@ -1,5 +1,4 @@
 using System;
-using System.Net.Sockets;
 using velmedor_tdr;
 using uint8 = System.Byte;
 using int32 = System.Int32;

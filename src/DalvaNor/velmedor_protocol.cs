@@ -1,7 +1,3 @@
-using System.Net.Sockets;
-using System.IO.Ports;
-using System.Reflection.Emit;
-
 using velmedor_tdr;
 
 namespace DalvaNor

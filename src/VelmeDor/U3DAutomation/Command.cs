@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text;
-using System.Xml.Serialization;
 using DalvaNor;
 
 namespace VelmeDor.U3DAutomation

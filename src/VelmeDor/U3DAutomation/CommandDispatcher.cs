@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading;
 using DalvaNor;
 using velmedor_tdr;
-using System.IO;
 using UnityEngine;
 
 namespace VelmeDor.U3DAutomation
