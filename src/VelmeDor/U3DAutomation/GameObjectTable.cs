@@ -17,21 +17,21 @@ namespace VelmeDor.U3DAutomation
             this.Add((uint)obj.GetInstanceID(), new WeakReference(obj));
         }
 
-        public UnityEngine.GameObject Find(uint intanceID)
+        public UnityEngine.GameObject Find(uint instanceID)
         {
             try
             {
                 foreach (DictionaryEntry entry in this)
                 {
 
-                    if ((uint)entry.Key == intanceID)
+                    if ((uint)entry.Key == instanceID)
                     {
-                        UnityEngine.GameObject o = (UnityEngine.GameObject)((WeakReference)((DictionaryEntry)entry).Value).Target;
+                        UnityEngine.GameObject o = (UnityEngine.GameObject)((WeakReference)entry.Value).Target;
                         // Unity's == also treats destroyed objects as null; such entries are
                         // removed, and returning at once ends the enumeration after the change.
                         if (o == null)
                         {
-                            this.Remove(intanceID);
+                            this.Remove(instanceID);
                             return null;
                         }
 

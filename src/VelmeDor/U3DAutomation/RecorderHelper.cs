@@ -37,7 +37,7 @@ namespace VelmeDor.U3DAutomation
                 Logger.d("Obj position: x " + r._x + "y " +  r._y);
                 Logger.d("Obj size is " + r._height * r._width);
                 Logger.d("Ojb z is " + obj.transform.position.z);
-                if (objs.ToArray().Length <= 0 )
+                if (objs.Count <= 0 )
                 {
                     objs.Add(obj);
                     Logger.d("Add obj " + obj.name);
@@ -46,10 +46,10 @@ namespace VelmeDor.U3DAutomation
                 {
                     // All kept entries share one area, so comparing with the first is enough.
                     // Areas 100 then 40 leave only the 40 one; another 40 is appended.
-                    Rectangle otherR = U3DControl.GetU3DControl(objs.ToArray()[0]).GetBound();
+                    Rectangle otherR = U3DControl.GetU3DControl(objs[0]).GetBound();
                     if (r._height * r._width <= (otherR._width * otherR._height))
                     {
-                        if (objs.ToArray().Length > 0 && r._height * r._width < (otherR._width * otherR._height))
+                        if (objs.Count > 0 && r._height * r._width < (otherR._width * otherR._height))
                         {
                             objs.Clear();
                             Logger.d("Size Clear objs");
@@ -179,24 +179,24 @@ namespace VelmeDor.U3DAutomation
             // root element, so at least one chunk is sent.
             for (uint dwIndex = 1; dwIndex <= dwTotal; dwIndex++)
             {
-                Command notfiy = new Command();
-                notfiy.pkg.stBody.stATNodeTreeNotify = new ATNodeTreeNotify();
-                notfiy.channelId = recordChannelId;
-                notfiy.pkg.stBody.stATNodeTreeNotify.dwTotal = dwTotal;
+                Command notify = new Command();
+                notify.pkg.stBody.stATNodeTreeNotify = new ATNodeTreeNotify();
+                notify.channelId = recordChannelId;
+                notify.pkg.stBody.stATNodeTreeNotify.dwTotal = dwTotal;
 
                 if (dwIndex != dwTotal)
                 {
-                    notfiy.pkg.stBody.stATNodeTreeNotify.szData = Command.GetBytes(xmltext.Substring((int)(dwLen * (dwIndex - 1)), (int)dwLen));
+                    notify.pkg.stBody.stATNodeTreeNotify.szData = Command.GetBytes(xmltext.Substring((int)(dwLen * (dwIndex - 1)), (int)dwLen));
                 }
                 else
                 {
                     // The last chunk takes the remainder, which may be shorter or exactly full.
-                    notfiy.pkg.stBody.stATNodeTreeNotify.szData = Command.GetBytes(xmltext.Substring((int)(dwLen * (dwIndex - 1))));
+                    notify.pkg.stBody.stATNodeTreeNotify.szData = Command.GetBytes(xmltext.Substring((int)(dwLen * (dwIndex - 1))));
                 }
                 Logger.d("index=" + dwIndex);
-                notfiy.pkg.stBody.stATNodeTreeNotify.dwIndex = dwIndex;
-                notfiy.pkg.stHead.wCmd = 130;
-                CommandDispatcher.INSTANCE.SendCommand(notfiy);
+                notify.pkg.stBody.stATNodeTreeNotify.dwIndex = dwIndex;
+                notify.pkg.stHead.wCmd = 130;
+                CommandDispatcher.INSTANCE.SendCommand(notify);
             }
         }
 
