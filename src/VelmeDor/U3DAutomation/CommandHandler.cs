@@ -943,20 +943,20 @@ namespace VelmeDor.U3DAutomation
             string[] TravelTypeList = { "Button", "Toggle", "Event Listener" };
 
             //Find All objects in the current scene
-            GameObject[] trs = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
+            GameObject[] gameObjs = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
             // Iterates from the last element down, so the order in which elements are added to
             // each layer is the reverse of the order FindObjectsOfType returns.
-            for (int i = trs.Length - 1; i >= 0; --i)
+            for (int i = gameObjs.Length - 1; i >= 0; --i)
             {
                 // An inactive object or an object under an inactive parent can't be clicked, so it
                 // is skipped before the more costly path and type checks.
-                if (!trs[i].activeInHierarchy)
+                if (!gameObjs[i].activeInHierarchy)
                 {
                     continue;//skip the objects is invisible
                 }
-                string obj_path = RecorderHelper.GenerateNamePath(trs[i]);
+                string obj_path = RecorderHelper.GenerateNamePath(gameObjs[i]);
                 Logger.d("Full path is " + obj_path);
-                if (U3DControl.IsNGUIType(trs[i], TravelTypeList) == false)
+                if (U3DControl.IsNGUIType(gameObjs[i], TravelTypeList) == false)
                 {
                     Logger.d("It is not a Button or Toggle");
                     continue;
@@ -964,16 +964,16 @@ namespace VelmeDor.U3DAutomation
 
                 // An element without a BoxCollider is kept. It is skipped only if it has a
                 // collider and that collider is disabled.
-                BoxCollider collider = (BoxCollider)trs[i].GetComponent(typeof(BoxCollider));
+                BoxCollider collider = (BoxCollider)gameObjs[i].GetComponent(typeof(BoxCollider));
                 if (collider != null && collider.enabled == false)
                 {
-                    Logger.d(trs[i].name + "collider is disabled");
+                    Logger.d(gameObjs[i].name + "collider is disabled");
                     continue;
                 }
 
                 // Elements are grouped by the name of their top-level transform, so two roots that
                 // share a name share one layer entry.
-                string layername = trs[i].transform.root.name;
+                string layername = gameObjs[i].transform.root.name;
                 int j = 0;
                 //Find if the layer exist
                 for (; j < res.bNum; ++j)
@@ -1006,7 +1006,7 @@ namespace VelmeDor.U3DAutomation
                 // the layer's count moves past it.
                 res.astLayerStatusArr[j].astNodes[res.astLayerStatusArr[j].iNum++].szNodename = Command.GetBytes(obj_path);
                 Logger.d("Obj name: " + obj_path);
-                Logger.d("Obj type: " + trs[i].GetType());
+                Logger.d("Obj type: " + gameObjs[i].GetType());
             }
             msg.channelId = channelId;
             msg.pkg.stHead.wCmd = (UInt16)ATCmd.AT_CMD_TRAVEL_LAYER_STATUS_RES;

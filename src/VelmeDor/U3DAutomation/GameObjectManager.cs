@@ -130,10 +130,10 @@ namespace VelmeDor.U3DAutomation
             {
                 if (obj != null && obj is GameObject)
                 {
-                    GameObject objs2 = (GameObject)obj;
-                    if (objs2.GetInstanceID() == (int)id)
+                    GameObject gameObj = (GameObject)obj;
+                    if (gameObj.GetInstanceID() == (int)id)
                     {
-                        return objs2;
+                        return gameObj;
                     }
                 }
             }
@@ -215,14 +215,14 @@ namespace VelmeDor.U3DAutomation
         /// </summary>
         private int ParseNodeName(string strName, ref FindNodeInfo pInfo)
         {
-            string[] result;
-            string[] result1;
+            string[] fields;
+            string[] keyValue;
             int iNum;
 
             try
             {
-                result = strName.Split(':');
-                if (result.Length == 0)
+                fields = strName.Split(':');
+                if (fields.Length == 0)
                 {
                     return -1;
                 }
@@ -233,11 +233,11 @@ namespace VelmeDor.U3DAutomation
                     // The field's leading digits are the index: "2Btn" gives 2. Without a
                     // leading digit int.Parse throws, iNum stays 0 and the field is a plain name.
                     int digits = 0;
-                    while (digits < result[0].Length && result[0][digits] >= '0' && result[0][digits] <= '9')
+                    while (digits < fields[0].Length && fields[0][digits] >= '0' && fields[0][digits] <= '9')
                     {
                         digits++;
                     }
-                    iNum = int.Parse(result[0].Substring(0, digits));
+                    iNum = int.Parse(fields[0].Substring(0, digits));
                     if (iNum < 0)
                     {
                         return -1;
@@ -247,7 +247,7 @@ namespace VelmeDor.U3DAutomation
 
                 // Rejects a field starting with '0' that did not parse as positive, such as "0" or
                 // "0abc". An empty field fails here on the index and lands in the outer catch.
-                if (iNum == 0 && result[0][0] == '0')
+                if (iNum == 0 && fields[0][0] == '0')
                 {
                     return -1;
                 }
@@ -256,13 +256,13 @@ namespace VelmeDor.U3DAutomation
                 // the name is what follows its digits, so "2Btn" gives index 2 and name "Btn".
                 if (iNum > 0)
                 {
-                    pInfo.strName = result[0].Substring(GetNumLen(iNum));
+                    pInfo.strName = fields[0].Substring(GetNumLen(iNum));
                     pInfo.iIndex = iNum;
                     pInfo.iTmpIndex = 1;
                 }
                 else
                 {
-                    pInfo.strName = result[0];
+                    pInfo.strName = fields[0];
                     pInfo.iIndex = 1;
                     pInfo.iTmpIndex = 1;
                 }
@@ -273,18 +273,18 @@ namespace VelmeDor.U3DAutomation
                 // Every ':' field, the first included, is scanned; fields without exactly one '='
                 // are ignored and a later repeat overwrites. "Btn:txt=OK" gives name "Btn" and
                 // text "OK".
-                foreach (String str in result)
+                foreach (String str in fields)
                 {
-                    result1 = str.Split('=');
-                    if (result1.Length == 2)
+                    keyValue = str.Split('=');
+                    if (keyValue.Length == 2)
                     {
-                        if (result1[0].Equals("txt"))
+                        if (keyValue[0].Equals("txt"))
                         {
-                            pInfo.strText = result1[1];
+                            pInfo.strText = keyValue[1];
                         }
-                        else if(result1[0].Equals("img"))
+                        else if(keyValue[0].Equals("img"))
                         {
-                            pInfo.strImg = result1[1];
+                            pInfo.strImg = keyValue[1];
                         }
                     }
                 }
@@ -301,33 +301,33 @@ namespace VelmeDor.U3DAutomation
         {
             // Empty segments are skipped, so a leading '/' or '//' adds no step, and trailing '/'s
             // are cut so that they add no empty step either.
-            string[] result = strPath.TrimEnd('/').Split('/');
+            string[] steps = strPath.TrimEnd('/').Split('/');
             FindNodeInfo pRoot = new FindNodeInfo();
             FindNodeInfo pParent = pRoot;
 
-            for (int i = 0; i < result.Length; i++)
+            for (int i = 0; i < steps.Length; i++)
             {
                 FindNodeInfo pInfo;
-                String strItem = result[i];
-                String[] result1;
+                String strItem = steps[i];
+                String[] parts;
 
                 if (String.IsNullOrEmpty(strItem))
                 {
                     continue;
                 }
 
-                result1 = strItem.Split('@');
+                parts = strItem.Split('@');
                 // The part before the first '@' sets the step's own name, index and filters.
-                if (ParseNodeName(result1[0], ref pParent) != 0)
+                if (ParseNodeName(parts[0], ref pParent) != 0)
                 {
                     return null;
                 }
 
                 // Every non-empty '@' part after the first becomes a separate check condition
                 // with its own counters; the first is the step itself.
-                for (int j = 1; j < result1.Length; j++)
+                for (int j = 1; j < parts.Length; j++)
                 {
-                    String str = result1[j];
+                    String str = parts[j];
                     if (String.IsNullOrEmpty(str))
                     {
                         continue;
@@ -344,7 +344,7 @@ namespace VelmeDor.U3DAutomation
 
                 // Steps form a single chain: each step gets at most one child, the target of the
                 // next segment.
-                if(i < result.Length - 1)
+                if(i < steps.Length - 1)
                 {
                     pInfo = new FindNodeInfo();
                     pParent.stSubInfo.Add(pInfo);
@@ -494,10 +494,10 @@ namespace VelmeDor.U3DAutomation
                 Transform t = pNode.transform;
                 for (int i = 0; i < t.childCount; i++)
                 {
-                    GameObject t2 = FindSubNode(t.GetChild(i).gameObject, pInfo);
-                    if (t2 != null)
+                    GameObject found = FindSubNode(t.GetChild(i).gameObject, pInfo);
+                    if (found != null)
                     {
-                        return t2;
+                        return found;
                     }
                 }
                 return null;
