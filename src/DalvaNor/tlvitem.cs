@@ -141,9 +141,9 @@ namespace DalvaNor
                 return iRet;
             }
 
-            UInt32 submetalib_blobLen_81541752 = 0;
+            UInt32 szValueLen = 0;
 
-            iRet = srcBuf.readUInt32(ref submetalib_blobLen_81541752);
+            iRet = srcBuf.readUInt32(ref szValueLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -151,22 +151,22 @@ namespace DalvaNor
 
             // The length prefix is checked against the bytes left, the buffer size and a minimum
             // of 1 before any string byte is copied.
-            if (submetalib_blobLen_81541752 > srcBuf.getLeftSize())
+            if (szValueLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
 
-            if ((int)submetalib_blobLen_81541752 > this.szValue.GetLength(0))
+            if ((int)szValueLen > this.szValue.GetLength(0))
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }
 
-            if (1 > submetalib_blobLen_81541752)
+            if (1 > szValueLen)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
             }
 
-            iRet = srcBuf.readCString(ref this.szValue, (int)submetalib_blobLen_81541752);
+            iRet = srcBuf.readCString(ref this.szValue, (int)szValueLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -174,7 +174,7 @@ namespace DalvaNor
 
             // The last byte counted by the prefix must be the terminator, otherwise the string
             // runs past its declared length.
-            if (this.szValue[submetalib_blobLen_81541752 - 1] != 0x0)
+            if (this.szValue[szValueLen - 1] != 0x0)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
@@ -183,7 +183,7 @@ namespace DalvaNor
 
             // An earlier zero inside the string also fails: for a prefix of 4, "ab\0\0" gives
             // cstrlen 2 + 1 = 3, not 4.
-            if (submetalib_blobLen_81541752 != cstrlenRet)
+            if (szValueLen != cstrlenRet)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }

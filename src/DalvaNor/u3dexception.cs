@@ -166,9 +166,9 @@ namespace DalvaNor
                 return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
-            UInt32 submetalib_blobLen_81541773 = 0;
+            UInt32 szMessageLen = 0;
 
-            iRet = srcBuf.readUInt32(ref submetalib_blobLen_81541773);
+            iRet = srcBuf.readUInt32(ref szMessageLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -176,28 +176,28 @@ namespace DalvaNor
 
             // The declared message length must fit both the remaining input and the 256-byte
             // buffer, and be at least 1 for the terminator.
-            if (submetalib_blobLen_81541773 > srcBuf.getLeftSize())
+            if (szMessageLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
 
-            if ((int)submetalib_blobLen_81541773 > this.szMessage.GetLength(0))
+            if ((int)szMessageLen > this.szMessage.GetLength(0))
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }
 
-            if (1 > submetalib_blobLen_81541773)
+            if (1 > szMessageLen)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
             }
 
-            iRet = srcBuf.readCString(ref this.szMessage, (int)submetalib_blobLen_81541773);
+            iRet = srcBuf.readCString(ref this.szMessage, (int)szMessageLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            if (this.szMessage[submetalib_blobLen_81541773 - 1] != 0x0)
+            if (this.szMessage[szMessageLen - 1] != 0x0)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
@@ -206,51 +206,51 @@ namespace DalvaNor
             // rejected.
             int cstrlenRet = TdrTypeUtil.cstrlen(this.szMessage) + 1;
 
-            if (submetalib_blobLen_81541773 != cstrlenRet)
+            if (szMessageLen != cstrlenRet)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
 
             // The stack string is read only after the message validated fully; a failed message
             // leaves szStack untouched.
-            UInt32 submetalib_blobLen_81541779 = 0;
+            UInt32 szStackLen = 0;
 
-            iRet = srcBuf.readUInt32(ref submetalib_blobLen_81541779);
+            iRet = srcBuf.readUInt32(ref szStackLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            if (submetalib_blobLen_81541779 > srcBuf.getLeftSize())
+            if (szStackLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
 
-            if ((int)submetalib_blobLen_81541779 > this.szStack.GetLength(0))
+            if ((int)szStackLen > this.szStack.GetLength(0))
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }
 
-            if (1 > submetalib_blobLen_81541779)
+            if (1 > szStackLen)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
             }
 
-            iRet = srcBuf.readCString(ref this.szStack, (int)submetalib_blobLen_81541779);
+            iRet = srcBuf.readCString(ref this.szStack, (int)szStackLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
             // Same terminator and length checks as the message, against the stack buffer.
-            if (this.szStack[submetalib_blobLen_81541779 - 1] != 0x0)
+            if (this.szStack[szStackLen - 1] != 0x0)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
 
             cstrlenRet = TdrTypeUtil.cstrlen(this.szStack) + 1;
 
-            if (submetalib_blobLen_81541779 != cstrlenRet)
+            if (szStackLen != cstrlenRet)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }

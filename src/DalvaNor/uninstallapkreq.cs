@@ -117,9 +117,9 @@ namespace DalvaNor
                 return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
-            UInt32 submetalib_blobLen_81542344 = 0;
+            UInt32 szPkgLen = 0;
 
-            iRet = srcBuf.readUInt32(ref submetalib_blobLen_81542344);
+            iRet = srcBuf.readUInt32(ref szPkgLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -127,29 +127,29 @@ namespace DalvaNor
 
             // Length prefix is bounded by the remaining input, the 128-byte buffer, and a minimum
             // of 1 before copying.
-            if (submetalib_blobLen_81542344 > srcBuf.getLeftSize())
+            if (szPkgLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
 
-            if ((int)submetalib_blobLen_81542344 > this.szPkg.GetLength(0))
+            if ((int)szPkgLen > this.szPkg.GetLength(0))
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }
 
-            if (1 > submetalib_blobLen_81542344)
+            if (1 > szPkgLen)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
             }
 
-            iRet = srcBuf.readCString(ref this.szPkg, (int)submetalib_blobLen_81542344);
+            iRet = srcBuf.readCString(ref this.szPkg, (int)szPkgLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
             // The final byte covered by the prefix must be zero.
-            if (this.szPkg[submetalib_blobLen_81542344 - 1] != 0x0)
+            if (this.szPkg[szPkgLen - 1] != 0x0)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
@@ -158,7 +158,7 @@ namespace DalvaNor
 
             // Also rejects a zero earlier in the name, since cstrlen + 1 would then be smaller
             // than the prefix.
-            if (submetalib_blobLen_81542344 != cstrlenRet)
+            if (szPkgLen != cstrlenRet)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }

@@ -163,9 +163,9 @@ namespace DalvaNor
                 return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
             }
 
-            UInt32 submetalib_blobLen_81540683 = 0;
+            UInt32 szNameLen = 0;
 
-            iRet = srcBuf.readUInt32(ref submetalib_blobLen_81540683);
+            iRet = srcBuf.readUInt32(ref szNameLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
@@ -173,28 +173,28 @@ namespace DalvaNor
 
             // The name must fit in the remaining input and the 256-byte buffer, and the prefix
             // must count at least the terminator.
-            if (submetalib_blobLen_81540683 > srcBuf.getLeftSize())
+            if (szNameLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
 
-            if ((int)submetalib_blobLen_81540683 > this.szName.GetLength(0))
+            if ((int)szNameLen > this.szName.GetLength(0))
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }
 
-            if (1 > submetalib_blobLen_81540683)
+            if (1 > szNameLen)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
             }
 
-            iRet = srcBuf.readCString(ref this.szName, (int)submetalib_blobLen_81540683);
+            iRet = srcBuf.readCString(ref this.szName, (int)szNameLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            if (this.szName[submetalib_blobLen_81540683 - 1] != 0x0)
+            if (this.szName[szNameLen - 1] != 0x0)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
@@ -202,50 +202,50 @@ namespace DalvaNor
             // Prefix must equal cstrlen + 1 exactly, so embedded zeros fail.
             int cstrlenRet = TdrTypeUtil.cstrlen(this.szName) + 1;
 
-            if (submetalib_blobLen_81540683 != cstrlenRet)
+            if (szNameLen != cstrlenRet)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
 
             // The password is read only after the name fully validates.
-            UInt32 submetalib_blobLen_81540689 = 0;
+            UInt32 szPasswordLen = 0;
 
-            iRet = srcBuf.readUInt32(ref submetalib_blobLen_81540689);
+            iRet = srcBuf.readUInt32(ref szPasswordLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
-            if (submetalib_blobLen_81540689 > srcBuf.getLeftSize())
+            if (szPasswordLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
 
-            if ((int)submetalib_blobLen_81540689 > this.szPassword.GetLength(0))
+            if ((int)szPasswordLen > this.szPassword.GetLength(0))
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
             }
 
-            if (1 > submetalib_blobLen_81540689)
+            if (1 > szPasswordLen)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
             }
 
-            iRet = srcBuf.readCString(ref this.szPassword, (int)submetalib_blobLen_81540689);
+            iRet = srcBuf.readCString(ref this.szPassword, (int)szPasswordLen);
             if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
             {
                 return iRet;
             }
 
             // Same terminator and exact-length checks as for the name.
-            if (this.szPassword[submetalib_blobLen_81540689 - 1] != 0x0)
+            if (this.szPassword[szPasswordLen - 1] != 0x0)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
 
             cstrlenRet = TdrTypeUtil.cstrlen(this.szPassword) + 1;
 
-            if (submetalib_blobLen_81540689 != cstrlenRet)
+            if (szPasswordLen != cstrlenRet)
             {
                 return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
             }
